@@ -14,7 +14,6 @@ namespace Log
         private NLog.Logger mLogger;
 
         public RTmedesEventSourceLogger()
-            : base()
         {
             // The layout is the bare message, so the level is carried only by the event log entry
             // type NLog assigns.
