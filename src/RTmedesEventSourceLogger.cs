@@ -101,9 +101,8 @@ namespace Log
             mLogger.Log(_log_level, _exception);
 
             // print AggregateException inner exceptions
-            if (_exception is AggregateException)
+            if (_exception is AggregateException aggregate_exception)
             {
-                var aggregate_exception = _exception as AggregateException;
                 foreach (var inner_exception in aggregate_exception.InnerExceptions)
                     mLogger.Log(_log_level, inner_exception);
             }
@@ -115,12 +114,10 @@ namespace Log
         /// </summary>
         private string FormatTimeSpan(TimeSpan _time_span)
         {
-            var formatted_time_span = string.Empty;
-
             // milisec
             var milisec_time_span = _time_span.TotalMilliseconds - Math.Truncate(_time_span.TotalMilliseconds) + _time_span.Milliseconds;
 
-            formatted_time_span = string.Format("{0:0.00}ms", milisec_time_span);
+            var formatted_time_span = string.Format("{0:0.00}ms", milisec_time_span);
 
             // A larger unit appears once the total reaches it, even when its own part is zero.
             // Exactly one hour gives "1h 0m 0s 0.00ms".
